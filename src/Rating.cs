@@ -185,6 +185,7 @@ public class Rating : MonoBehaviour
 
             audioSource.clip = ratingSounds[stars - 1];
             audioSource.Play();
+            StartCoroutine(StarReaction(stars - 1));
         }
 
         switch (stars)

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class Civilian : MonoBehaviour
+{
+    public bool shouldMove;
+    public bool immortal;
+    public bool isInside;
+    public bool onToilet;
+    public bool banker;
+}
