@@ -12,7 +12,7 @@ UnityEngine.Random.InitState(7);
 
 Console.WriteLine("== Menu");
 Scenes.MenuScene();
-Run(1);
+Scenes.Run(1);
 Scenes.developer.SetDev(1);
 Console.WriteLine("demo character: " + Scenes.demoChar.transform.GetChild(0).gameObject.name);
 Console.WriteLine("title triggers: " + string.Join(", ", Scenes.titleAnimator.triggers));
@@ -21,7 +21,7 @@ Console.WriteLine("chosen character: " + PlayerPrefs.GetInt("chosenChar") + ", s
 Console.WriteLine("== Level");
 PlayerPrefs.SetInt(Parameters.bankBalance, 500 * Parameters.standardSaveMultiplier);
 Scenes.LevelScene(-1);
-Run(1.5f);
+Scenes.Run(1.5f);
 Events.Increment(Events.clearedLevels, 1);
 Leaderboards.SubmitScore(Leaderboards.levels, 1);
 Engine.DrawGizmos();
@@ -39,18 +39,18 @@ Console.WriteLine("gizmos drawn: " + Gizmos.drawn.Count + ", icons: " + string.J
 
 Console.WriteLine("== Rating");
 Scenes.RatingScene();
-Run(0.1f);
+Scenes.Run(0.1f);
 foreach (int stars in new[] { 1, 5, 1, 5 })
 {
     Scenes.rating.Rate(stars);
-    Run(0.5f);
+    Scenes.Run(0.5f);
     Console.WriteLine(stars + " stars: " + Scenes.bottomText.text.Replace("\n", " "));
 }
 Console.WriteLine("stars: " + string.Join(", ", Enumerable.Range(0, 5).Select(i => Scenes.rating.transform.GetChild(i).GetComponent<UnityEngine.UI.Image>().sprite.name)));
 Scenes.rating.Continue();
 Console.WriteLine("store window shown: " + Scenes.storeWindow.activeSelf);
 Scenes.rating.TakeToStore();
-Run(0.5f);
+Scenes.Run(0.5f);
 
 Console.WriteLine("== Account");
 Console.WriteLine("scene loaded: " + SceneManager.loadedScene + ", store opened: " + Application.openedURL);
@@ -61,13 +61,4 @@ Console.WriteLine("scores: " + string.Join(", ", Social.scoresReported.Select(s 
 foreach (var analyticsEvent in Analytics.events)
 {
     Console.WriteLine("analytics " + analyticsEvent.name + ": " + string.Join(", ", analyticsEvent.data.Select(d => d.Key + " = " + d.Value)));
-}
-
-// Frames of 20 ms for this many seconds.
-static void Run(float seconds)
-{
-    for (float t = 0; t < seconds; t += 0.02f)
-    {
-        Engine.Frame();
-    }
 }

@@ -171,6 +171,15 @@ public static class Scenes
         scene.gameObject.SetActive(true);
     }
 
+    // Frames of 20 ms for this many seconds.
+    public static void Run(float seconds)
+    {
+        for (float t = 0; t < seconds; t += 0.02f)
+        {
+            Engine.Frame();
+        }
+    }
+
     public static GameObject Child(Transform parent, string name, float x = 0, float z = 0)
     {
         GameObject child = new GameObject(name);

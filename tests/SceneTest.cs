@@ -20,10 +20,7 @@ public abstract class SceneTest
 
     protected static void Run(float seconds)
     {
-        for (float t = 0; t < seconds; t += 0.02f)
-        {
-            Engine.Frame();
-        }
+        Scenes.Run(seconds);
     }
 
     // The copies of a prefab that are in play.
