@@ -30,6 +30,8 @@ public class Rating : MonoBehaviour
     private int bye;
     private int thanks;
 
+    private Coroutine highlight;
+
     private void Awake()
     {
         audioSource = GetComponent<AudioSource>();
@@ -128,7 +130,12 @@ public class Rating : MonoBehaviour
 
         score = stars;
 
-        StartCoroutine(HighlightRating(stars));
+        // A new tap stops the earlier highlight, so its stars and sound don't outlast the new score.
+        if (highlight != null)
+        {
+            StopCoroutine(highlight);
+        }
+        highlight = StartCoroutine(HighlightRating(stars));
 
         tapButton.SetActive(false);
     }

@@ -339,6 +339,10 @@ public class Spawn : MonoBehaviour
             {
                 Gizmos.DrawIcon(transform.position + new Vector3(0, 0.5f, 0), "rat_gizmo.png", true);
             }
+            else if (animalNumber == 3)
+            {
+                Gizmos.DrawIcon(transform.position + new Vector3(0, 0.5f, 0), "cow_gizmo.png", true);
+            }
         }
         else
         {

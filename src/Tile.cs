@@ -35,9 +35,13 @@ public class Tile : MonoBehaviour
 
     private void OnDrawGizmos()
     {
-        if(!typeA)
+        if(typeA)
         {
             Gizmos.color = GizmoManager.darkTile;
+        }
+        else
+        {
+            Gizmos.color = Color.white;
         }
 
         Vector3 pos = transform.position;

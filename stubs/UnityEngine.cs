@@ -56,9 +56,15 @@ namespace UnityEngine
     {
         internal bool awoken, live, started;
 
-        public void StartCoroutine(IEnumerator routine)
+        public Coroutine StartCoroutine(IEnumerator routine)
         {
             Engine.Resume(routine);
+            return new Coroutine { routine = routine };
+        }
+
+        public void StopCoroutine(Coroutine routine)
+        {
+            Engine.waiting.RemoveAll(w => w.routine == routine.routine);
         }
 
         public void Invoke(string methodName, float time)
@@ -233,6 +239,7 @@ namespace UnityEngine
 
     public record struct Color(float r, float g, float b, float a)
     {
+        public static Color white => new Color(1, 1, 1, 1);
         public static Color cyan => new Color(0, 1, 1, 1);
         public static Color green => new Color(0, 1, 0, 1);
         public static Color black => new Color(0, 0, 0, 1);
@@ -341,6 +348,11 @@ namespace UnityEngine
         }
     }
 
+    public sealed class Coroutine
+    {
+        internal IEnumerator routine;
+    }
+
     public class WaitForSeconds
     {
         internal readonly float seconds;
@@ -446,7 +458,7 @@ namespace UnityEngine
         public static float time;
         public static readonly List<GameObject> objects = new List<GameObject>();
         internal static readonly List<(float time, MonoBehaviour script, string method, float repeatRate)> invokes = new List<(float, MonoBehaviour, string, float)>();
-        private static readonly List<(float time, IEnumerator routine)> waiting = new List<(float, IEnumerator)>();
+        internal static readonly List<(float time, IEnumerator routine)> waiting = new List<(float, IEnumerator)>();
 
         /// <summary>
         /// Start on the scripts not yet started, Update, then the clock moves on and the coroutines

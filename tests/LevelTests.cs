@@ -219,11 +219,16 @@ public class LevelTests : SceneTest
     {
         Scenes.LevelScene(1);
         Scenes.MenuScene();
+        Spawn cow = new GameObject("Cow marker").AddComponent<Spawn>();
+        cow.animal = true;
+        cow.animalNumber = 3;
         Engine.DrawGizmos();
 
         Assert.Contains((new Vector3(0, 0.5f, 4), Vector3.zero, "enemy_gizmo.png", new Color32(255, 0, 0, 255)), Gizmos.drawn);
         Assert.Contains(Gizmos.drawn, d => d.icon == null && d.center == new Vector3(1, 0.5f, 0) && d.color == GizmoManager.firstTile);
-        Assert.Contains(Gizmos.drawn, d => d.icon == null && d.center == new Vector3(1, -0.05f, 0) && d.color == GizmoManager.darkTile);
+        Assert.Contains(Gizmos.drawn, d => d.icon == "cow_gizmo.png");
+        Assert.Contains(Gizmos.drawn, d => d.icon == null && d.center == new Vector3(0, -0.05f, 0) && d.color == GizmoManager.darkTile);
+        Assert.Contains(Gizmos.drawn, d => d.icon == null && d.center == new Vector3(1, -0.05f, 0) && d.color == Color.white);
         Assert.Contains(Gizmos.drawn, d => d.center == new Vector3(0, 0.25f, 2) && d.color == new Color32(0, 255, 0, 125));
     }
 }

@@ -41,6 +41,14 @@ public class RatingTests : SceneTest
         Assert.True(reaction.enabled);
         Run(0.3f);
         Assert.False(reaction.enabled);
+
+        Scenes.rating.Rate(5);
+        Run(0.06f);
+        Scenes.rating.Rate(2);
+        Run(0.5f);
+        Assert.Equal(new[] { "Full star", "Full star", "Empty star", "Empty star", "Empty star" }, Stars());
+        Assert.Equal("Star sound 2", Scenes.rating.GetComponent<AudioSource>().clip.name);
+        Assert.Equal("Oh, come on!", Scenes.bottomText.text);
     }
 
     [Theory]
