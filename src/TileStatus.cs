@@ -1,5 +1,4 @@
 using UnityEngine;
-using RenderSettings = UnityEngine.RenderSettings;
 
 public class TileStatus : MonoBehaviour
 {

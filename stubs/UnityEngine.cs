@@ -412,8 +412,6 @@ namespace UnityEngine
         public Material material;
     }
 
-    public static class RenderSettings { }
-
     public class HeaderAttribute : Attribute
     {
         public HeaderAttribute(string header) { }
