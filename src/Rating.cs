@@ -64,8 +64,6 @@ public class Rating : MonoBehaviour
         // voting.
         PlayerPrefs.SetInt("rating_final", 1);
 
-        int finalScore = score;
-
         if (didVote())
         {
             if(score > 3)
@@ -81,7 +79,7 @@ public class Rating : MonoBehaviour
 
             string eventName = "rating";
             var customData = new Dictionary<string, object>();
-            customData.Add("score", finalScore);
+            customData.Add("score", score);
             Analytics.CustomEvent(eventName, customData);
         }
         else

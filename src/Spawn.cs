@@ -135,7 +135,6 @@ public class Spawn : MonoBehaviour
             }
             else if (civilian)
             {
-                Level level = Level.manager;
                 newObject = objectPool.instantiate(objectPool.civilian, pos,rot);
                 Civilian civilianScript = newObject.GetComponent<Civilian>();
                 civilianScript.shouldMove = shouldMove;
