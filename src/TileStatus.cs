@@ -35,7 +35,7 @@ public class TileStatus : MonoBehaviour
             Level.manager.freeTiles.Remove(transform.position);
         }
 
-        //it it's a last tile
+        //if it's a last tile
         if (lastTile)
         {
             //add itself to the last tile list

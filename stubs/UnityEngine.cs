@@ -256,7 +256,7 @@ namespace UnityEngine
     /// </summary>
     public static class Gizmos
     {
-        public static Color color = new Color(1, 1, 1, 1);
+        public static Color color = Color.white;
         public static readonly List<(Vector3 center, Vector3 size, string icon, Color color)> drawn = new List<(Vector3, Vector3, string, Color)>();
 
         public static void DrawCube(Vector3 center, Vector3 size)
